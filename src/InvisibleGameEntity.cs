@@ -1,0 +1,6 @@
+namespace FrameEditorTool
+{
+    public abstract class InvisibleGameEntity:GameEntity
+    {
+    }
+}

@@ -1,0 +1,44 @@
+/*
+ * Fills gaps in the newest skeleton in the MoCapManager history. For each missing joint, it copies
+ * the most recent earlier reading that was tracked and not at the origin.
+ */
+using System;
+using System.Linq;
+using SkinnedModel;
+
+namespace FrameEditorTool
+{
+    public class SmartCorrector : Corrector
+    {
+        MoCapManager moCapManager;
+
+        public override MySkeleton Process(MoCapManager moCap)
+        {
+            moCapManager = moCap;
+            // The last entry is the skeleton being corrected. An empty history leaves Count at -1.
+            int Count = moCapManager.listSkeletonState.Count() - 1;
+            MySkeleton curSke = moCapManager.listSkeletonState[Count];
+            for (int i = 0; i < curSke.ListJoint.Count; i++)
+            {
+                // A joint counts as missing when its tracking state is 0 or its position is
+                // exactly the origin. The search stops at the first usable earlier frame, and if
+                // there is none the joint is left unchanged.
+                if (curSke.ListJoint[i].TrackingState == 0 || (curSke.ListJoint[i].JointPoint.X == 0 && curSke.ListJoint[i].JointPoint.Y == 0 && curSke.ListJoint[i].JointPoint.Z == 0))
+                {
+
+                    for (int j = Count - 1; j >= 0; j--)
+                    {
+                        MySkeleton ske = moCapManager.listSkeletonState[j];
+                        if (ske.ListJoint[i].TrackingState != 0 && !(ske.ListJoint[i].JointPoint.X == 0 && ske.ListJoint[i].JointPoint.Y == 0 && ske.ListJoint[i].JointPoint.Z == 0))
+                        {
+                            curSke.ListJoint[i] = ske.ListJoint[i];
+                            break;
+                        }
+                    }
+                }
+            }
+            moCapManager.listSkeletonState[Count] = curSke;
+            return curSke;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace FrameEditorTool
+{
+    public enum StateDevice
+    {
+        Simulate,
+        RealDevice	
+    }
+}

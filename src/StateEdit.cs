@@ -1,0 +1,11 @@
+namespace FrameEditorTool
+{
+    public enum StateEdit
+    {
+        None,
+        Copy,
+        Paste,
+        Delete,
+        Cut        
+    }
+}

@@ -1,0 +1,10 @@
+namespace FrameEditorTool
+{
+    enum StateMenuIndex
+    {
+        Cut,
+        Copy,
+        Paste,
+        Delete
+    }
+}
