@@ -9,7 +9,6 @@
  */
 namespace FrameEditorTool
 {
-    using Microsoft.Xna.Framework;
     using SkinnedModel;
     using System;
     using System.Drawing;
@@ -150,9 +149,9 @@ namespace FrameEditorTool
             int startFrame = Global.startFrame;
             while (true)
             {
-                // The loop covers startFrame to startFrame + numSkePerFrame - 1; with startFrame 0
-                // and 200 per page, that is frames 0 to 199.
-                if (startFrame >= (Global.startFrame + Global.numSkePerFrame))
+                // The loop covers startFrame to startFrame + numSkePerFrame - 1, and stops at the
+                // end of the list; with startFrame 0 and 200 per page, that is frames 0 to 199.
+                if (startFrame >= (Global.startFrame + Global.numSkePerFrame) || startFrame >= Global.listSkeleton.Count)
                 {
                     break;
                 }

@@ -28,7 +28,7 @@ namespace FrameEditorTool
         public static int numFrame = -1;
         public static int numPerFrame = 1;
         /// <summary>
-        /// Number of thumbnails Init builds from startFrame onward, and the length of
+        /// Most thumbnails Init builds from startFrame onward, and the length of
         /// arrFramePanel.
         /// </summary>
         public static int numSkePerFrame = 200;

@@ -140,7 +140,7 @@ namespace FrameEditorTool
             this.optionsToolStripMenuItem = new ToolStripMenuItem();
             this.aboutToolStripMenuItem = new ToolStripMenuItem();
             this.panel1 = new GradientPanel();
-            scrollableFrameEdit = new ScrollableControl();
+            scrollableFrameEdit = new FrameShots(this);
             this.panel5 = new GradientPanel();
             this.gradientPanel3 = new GradientPanel();
             this.splitter6 = new Splitter();
@@ -276,6 +276,7 @@ namespace FrameEditorTool
             this.onlineToolStripMenuItem.Name = "onlineToolStripMenuItem";
             this.onlineToolStripMenuItem.Size = new Size(152, 24);
             this.onlineToolStripMenuItem.Text = "Online";
+            this.onlineToolStripMenuItem.Click += new EventHandler(this.onlineToolStripMenuItem_Click);
             // offlineToolStripMenuItem
             this.offlineToolStripMenuItem.Name = "offlineToolStripMenuItem";
             this.offlineToolStripMenuItem.Size = new Size(152, 24);
@@ -1075,7 +1076,7 @@ namespace FrameEditorTool
             dialog.RestoreDirectory = true;
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                Global.FileName = dialog.FileName;
+                Global.kinectFilename = dialog.FileName;
                 Global.KiectOffline = true;
                 this.timerMainShow.Enabled = true;
                 Global.OnPaint = true;
@@ -1146,7 +1147,19 @@ namespace FrameEditorTool
                 Global.numSke = Global.listSkeleton.Count;
                 this.modelSkin.SetSkeleton();
                 Global.kinectOn = true;
+                ((FrameShots)scrollableFrameEdit).Init();
             }
+        }
+
+        private void onlineToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Global.moCapManager = new MoCapManager();
+            Global.moCapManager.State = StateDevice.RealDevice;
+            Global.moCapManager.SkeInfoProvider.Init();
+            Global.numSke = Global.listSkeleton.Count;
+            Global.kinectOn = true;
+            // There is no frame to pose the model from yet.
+            Global.OnPaint = false;
         }
     }
 }

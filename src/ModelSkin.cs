@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
 using System.Windows.Forms;
 using FrameEditorTool;
 using SkinnedModel;
@@ -184,7 +183,7 @@ namespace FrameEditorTool
             // Starts the camera 300 units out on the Z axis, looking at the origin with Y up. Near
             // and far planes are 1 and 10000, the field of view is 45 degrees, and the aspect
             // ratio is the control's; a Height of zero would make that ratio infinite.
-            Global.camera.Init(new Vector3(0, 0, 300), new Vector3(0, 0, 0), new Vector3(0, 1, 0), 1, 10000, MathHelper.PiOver4, (float)Width / (float)Height);
+            ((PerspectiveCamera)Global.camera).Init(new Vector3(0, 0, 300), new Vector3(0, 0, 0), new Vector3(0, 1, 0), 1, 10000, MathHelper.PiOver4, (float)Width / (float)Height);
             Global.UpdateDistance();
             Global.effect = new BasicEffect(GraphicsDevice);
             Global.spriteBatch = new SpriteBatch(GraphicsDevice);
@@ -231,8 +230,8 @@ namespace FrameEditorTool
 
             if (Global.OnPaint)
             {
-                // The setup branch runs while Global.KiectOffline is set. Only the live-sensor
-                // path below clears that flag.
+                // The setup branch runs once for each recording chosen: it clears
+                // Global.KiectOffline and rebuilds the frame strip.
                 if (Global.KiectOffline)
                 {
                     Global.moCapManager = new MoCapManager();
@@ -244,11 +243,12 @@ namespace FrameEditorTool
                     Global.numSke = Global.listSkeleton.Count;
 
                     smk = new SkinnedModelKinect(GraphicsDevice, Content, Global.listSkeleton[Global.nCurSke], 0.1f, model);
+                    Global.KiectOffline = false;
+                    ((FrameShots)MainForm.scrollableFrameEdit).Init();
 
                     if (Global.kinectOn)
                     {
-                        // With the sensor on, one skeleton is pulled and the flag is cleared, so
-                        // this setup does not repeat on later paints.
+                        // With the sensor on, one skeleton is pulled and this paint ends here.
                         Global.moCapManager.GetNextSkeleton();
                         Global.KiectOffline = false;
                         return;

@@ -14,7 +14,6 @@ namespace FrameEditorTool
         public override void Init()
         {
             ReadData readData = new ReadData();
-            readData.CreateReader(Global.FileName);
             readData.CreateReader(Global.kinectFilename); 
             Global.listSkeleton = new List<MySkeleton>();
             Global.listSkeleton = readData.Read();
