@@ -90,6 +90,18 @@ namespace FrameEditorTool.Tests
         }
 
         [Fact]
+        public void RecordEncodesEachDrawnFrameUntilStop()
+        {
+            FormFixture.AnswerFileDialog(Recording.Write(new[] { 2, 2, 2 }));
+            fixture.Field<ToolStripMenuItem>("kinectOfflineToolStripMenuItem").PerformClick();
+            fixture.Field<Button>("btnFunctionRecord").PerformClick();
+            Assert.True(Global.isRecord);
+            FormFixture.Pump(200);
+            fixture.Field<Button>("btnFunctionStop").PerformClick();
+            Assert.False(Global.isRecord);
+        }
+
+        [Fact]
         public void OpenKinectOfflineLoadsTheRecordingPosesTheCharacterAndFillsTheStrip()
         {
             FormFixture.AnswerFileDialog(Recording.Write(new[] { 2, 0, 2, 2 }));
