@@ -22,7 +22,7 @@ namespace Microsoft.Xna.Framework.Content
         public ContentLoadException(string message, Exception innerException) : base(message, innerException) { }
     }
 
-    public class ContentManager : IDisposable
+    public class ContentManager
     {
         private readonly Dictionary<string, object> loaded = new Dictionary<string, object>();
 
@@ -43,7 +43,7 @@ namespace Microsoft.Xna.Framework.Content
         /// Reads RootDirectory/assetName.xnb, or returns the instance already loaded under that
         /// name since the last Unload.
         /// </summary>
-        public virtual T Load<T>(string assetName)
+        public T Load<T>(string assetName)
         {
             if (!loaded.TryGetValue(assetName, out object asset))
             {
@@ -61,9 +61,8 @@ namespace Microsoft.Xna.Framework.Content
         }
 
         /// <summary>Forgets every loaded asset, so the next Load reads the file again.</summary>
-        public virtual void Unload() { loaded.Clear(); }
+        public void Unload() { loaded.Clear(); }
 
-        public void Dispose() { Unload(); }
     }
 
     /// <summary>Reads the lines of one stand-in .xnb file, in order.</summary>
@@ -103,15 +102,6 @@ namespace Microsoft.Xna.Framework.Content
             string line = ReadString();
             if (!TryParseSingle(line.Trim(), out float value))
                 throw Malformed("a number", line);
-            return value;
-        }
-
-        /// <summary>A line "True" or "False" (any case).</summary>
-        public bool ReadBoolean()
-        {
-            string line = ReadString();
-            if (!bool.TryParse(line.Trim(), out bool value))
-                throw Malformed("True or False", line);
             return value;
         }
 
@@ -221,11 +211,11 @@ namespace Microsoft.Xna.Framework.Content
             {
                 string name = input.ReadString();
                 parents[i] = input.ReadInt32();
-                bones.Add(new ModelBone(i, name, input.ReadMatrix(), null));
+                bones.Add(new ModelBone(i, name, input.ReadMatrix()));
             }
             for (int i = 0; i < boneCount; i++)
                 if (parents[i] != -1)
-                    bones[i].SetParent(BoneAt(input, bones, parents[i]));
+                    bones[i].Parent = BoneAt(input, bones, parents[i]);
 
             int meshCount = ReadCount(input);
             var meshes = new List<ModelMesh>();

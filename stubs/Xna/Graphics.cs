@@ -3,7 +3,7 @@
  * uses. No renderer is rebuilt: devices, effects, sprite batches and models keep the state they are
  * given and draw nothing. Two things do reach the screen or a file: GraphicsDevice.Present fills the
  * target window with the last Clear colour (System.Drawing), and RenderTarget2D.SaveAsJpeg writes a
- * real JPEG of that colour. Model.CopyAbsoluteBoneTransformsTo computes real bone transforms.
+ * real JPEG of that colour.
  */
 using System;
 using System.Collections.Generic;
@@ -65,9 +65,6 @@ namespace Microsoft.Xna.Framework.Graphics
         {
             X = x; Y = y; Width = width; Height = height;
         }
-
-        /// <summary>Width / Height, or 0 when either is 0.</summary>
-        public float AspectRatio => Width == 0 || Height == 0 ? 0f : (float)Width / Height;
     }
 
     public class GraphicsDevice : IDisposable
@@ -85,8 +82,6 @@ namespace Microsoft.Xna.Framework.Graphics
         public PresentationParameters PresentationParameters => parameters;
 
         public Viewport Viewport { get; set; }
-
-        public bool IsDisposed { get; private set; }
 
         /// <summary>Keeps a copy of the parameters and sets the viewport to the whole back buffer.</summary>
         public void Reset(PresentationParameters presentationParameters)
@@ -122,7 +117,7 @@ namespace Microsoft.Xna.Framework.Graphics
                 g.Clear(System.Drawing.Color.FromArgb(lastClearColor.A, lastClearColor.R, lastClearColor.G, lastClearColor.B));
         }
 
-        public void Dispose() { IsDisposed = true; }
+        public void Dispose() { }
     }
 
     public sealed class EffectPass
@@ -182,15 +177,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
         /// <summary>Keeps a copy of the array.</summary>
         public void SetBoneTransforms(Matrix[] boneTransforms) { bones = (Matrix[])boneTransforms.Clone(); }
-
-        /// <summary>The first count bone transforms last set; bones never set are Identity.</summary>
-        public Matrix[] GetBoneTransforms(int count)
-        {
-            var result = new Matrix[count];
-            for (int i = 0; i < count; i++)
-                result[i] = i < bones.Length ? bones[i] : Matrix.Identity;
-            return result;
-        }
     }
 
     public class Texture2D : IDisposable
@@ -247,8 +233,6 @@ namespace Microsoft.Xna.Framework.Graphics
         public Color Color;
 
         public static readonly VertexDeclaration VertexDeclaration = new VertexDeclaration();
-
-        public VertexPositionColor(Vector3 position, Color color) { Position = position; Color = color; }
     }
 
     public sealed class ModelBoneCollection : ReadOnlyCollection<ModelBone>
@@ -268,30 +252,18 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public sealed class ModelBone
     {
-        private readonly List<ModelBone> children = new List<ModelBone>();
-
-        /// <summary>A bone; when parent is given, the bone is added to its children.</summary>
-        public ModelBone(int index, string name, Matrix transform, ModelBone parent)
+        public ModelBone(int index, string name, Matrix transform)
         {
             Index = index;
             Name = name;
             Transform = transform;
-            Children = new ModelBoneCollection(children);
-            if (parent != null)
-                SetParent(parent);
         }
 
         public int Index { get; }
         public string Name { get; }
-        public ModelBone Parent { get; private set; }
-        public ModelBoneCollection Children { get; }
+        /// <summary>Null for a root bone.</summary>
+        public ModelBone Parent { get; internal set; }
         public Matrix Transform { get; set; }
-
-        internal void SetParent(ModelBone parent)
-        {
-            Parent = parent;
-            parent.children.Add(this);
-        }
     }
 
     public sealed class ModelMesh
@@ -308,7 +280,6 @@ namespace Microsoft.Xna.Framework.Graphics
         public ModelBone ParentBone { get; }
         public BoundingSphere BoundingSphere { get; }
         public ModelEffectCollection Effects { get; }
-        public object Tag { get; set; }
 
         /// <summary>Draws nothing.</summary>
         public void Draw() { }
@@ -316,27 +287,15 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public sealed class Model
     {
-        /// <summary>Bones must be indexed by their Index; Root is the first bone without a parent.</summary>
+        /// <summary>Bones must be indexed by their Index.</summary>
         public Model(List<ModelBone> bones, List<ModelMesh> meshes)
         {
             Bones = new ModelBoneCollection(new List<ModelBone>(bones));
             Meshes = new ModelMeshCollection(new List<ModelMesh>(meshes));
-            Root = bones.Find(b => b.Parent == null);
         }
 
         public ModelBoneCollection Bones { get; }
         public ModelMeshCollection Meshes { get; }
-        public ModelBone Root { get; }
         public object Tag { get; set; }
-
-        /// <summary>Each bone's Transform times its parent's absolute transform, indexed by bone.</summary>
-        public void CopyAbsoluteBoneTransformsTo(Matrix[] destinationBoneTransforms)
-        {
-            foreach (ModelBone bone in Bones)
-                destinationBoneTransforms[bone.Index] = Absolute(bone);
-        }
-
-        private static Matrix Absolute(ModelBone bone) =>
-            bone.Parent == null ? bone.Transform : bone.Transform * Absolute(bone.Parent);
     }
 }

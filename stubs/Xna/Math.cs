@@ -20,17 +20,10 @@ namespace Microsoft.Xna.Framework
         public Vector3(float value) { X = value; Y = value; Z = value; }
 
         public static Vector3 Zero => new Vector3(0f);
-        public static Vector3 One => new Vector3(1f);
-        public static Vector3 UnitX => new Vector3(1f, 0f, 0f);
-        public static Vector3 UnitY => new Vector3(0f, 1f, 0f);
-        public static Vector3 UnitZ => new Vector3(0f, 0f, 1f);
         public static Vector3 Up => new Vector3(0f, 1f, 0f);
-        public static Vector3 Forward => new Vector3(0f, 0f, -1f);
 
         public float LengthSquared() => X * X + Y * Y + Z * Z;
         public float Length() => (float)Math.Sqrt(LengthSquared());
-
-        public void Normalize() { this = Normalize(this); }
 
         public static Vector3 Normalize(Vector3 value) => value / value.Length();
 
@@ -47,18 +40,10 @@ namespace Microsoft.Xna.Framework
             v.X * m.M12 + v.Y * m.M22 + v.Z * m.M32 + m.M42,
             v.X * m.M13 + v.Y * m.M23 + v.Z * m.M33 + m.M43);
 
-        /// <summary>Transforms a direction: the matrix's translation is ignored.</summary>
-        public static Vector3 TransformNormal(Vector3 v, Matrix m) => new Vector3(
-            v.X * m.M11 + v.Y * m.M21 + v.Z * m.M31,
-            v.X * m.M12 + v.Y * m.M22 + v.Z * m.M32,
-            v.X * m.M13 + v.Y * m.M23 + v.Z * m.M33);
-
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.X, -a.Y, -a.Z);
-        public static Vector3 operator *(Vector3 a, Vector3 b) => new Vector3(a.X * b.X, a.Y * b.Y, a.Z * b.Z);
         public static Vector3 operator *(Vector3 a, float s) => new Vector3(a.X * s, a.Y * s, a.Z * s);
-        public static Vector3 operator *(float s, Vector3 a) => a * s;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.X / d, a.Y / d, a.Z / d);
 
         public static bool operator ==(Vector3 a, Vector3 b) => a.X == b.X && a.Y == b.Y && a.Z == b.Z;
@@ -96,12 +81,7 @@ namespace Microsoft.Xna.Framework
             set { M41 = value.X; M42 = value.Y; M43 = value.Z; }
         }
 
-        public Vector3 Right => new Vector3(M11, M12, M13);
-        public Vector3 Left => -Right;
-        public Vector3 Up => new Vector3(M21, M22, M23);
-        public Vector3 Down => -Up;
-        public Vector3 Backward => new Vector3(M31, M32, M33);
-        public Vector3 Forward => -Backward;
+        public Vector3 Forward => new Vector3(-M31, -M32, -M33);
 
         public static Matrix Multiply(Matrix a, Matrix b)
         {
@@ -181,31 +161,8 @@ namespace Microsoft.Xna.Framework
                 0, 0, nearPlaneDistance * farPlaneDistance / depth, 0);
         }
 
-        public static Matrix CreateScale(float scale) => CreateScale(new Vector3(scale));
-
-        public static Matrix CreateScale(Vector3 scales) =>
-            new Matrix(scales.X, 0, 0, 0, 0, scales.Y, 0, 0, 0, 0, scales.Z, 0, 0, 0, 0, 1);
-
-        public static Matrix CreateTranslation(Vector3 position) =>
-            new Matrix(1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, position.X, position.Y, position.Z, 1);
-
-        public static Matrix CreateRotationX(float radians)
-        {
-            float c = (float)Math.Cos(radians), s = (float)Math.Sin(radians);
-            return new Matrix(1, 0, 0, 0, 0, c, s, 0, 0, -s, c, 0, 0, 0, 0, 1);
-        }
-
-        public static Matrix CreateRotationY(float radians)
-        {
-            float c = (float)Math.Cos(radians), s = (float)Math.Sin(radians);
-            return new Matrix(c, 0, -s, 0, 0, 1, 0, 0, s, 0, c, 0, 0, 0, 0, 1);
-        }
-
-        public static Matrix CreateRotationZ(float radians)
-        {
-            float c = (float)Math.Cos(radians), s = (float)Math.Sin(radians);
-            return new Matrix(c, s, 0, 0, -s, c, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1);
-        }
+        public static Matrix CreateScale(float scale) =>
+            new Matrix(scale, 0, 0, 0, 0, scale, 0, 0, 0, 0, scale, 0, 0, 0, 0, 1);
 
         public static bool operator ==(Matrix a, Matrix b)
         {
@@ -238,13 +195,8 @@ namespace Microsoft.Xna.Framework
 
     public static class MathHelper
     {
-        public const float Pi = (float)Math.PI;
         public const float PiOver2 = (float)(Math.PI / 2.0);
         public const float PiOver4 = (float)(Math.PI / 4.0);
-        public const float TwoPi = (float)(Math.PI * 2.0);
-
-        public static float ToRadians(float degrees) => (float)(degrees * Math.PI / 180.0);
-        public static float ToDegrees(float radians) => (float)(radians * 180.0 / Math.PI);
     }
 
     public struct BoundingSphere
@@ -287,21 +239,15 @@ namespace Microsoft.Xna.Framework
             this.r = Clamp(r); this.g = Clamp(g); this.b = Clamp(b); this.a = Clamp(a);
         }
 
-        public Color(float r, float g, float b)
-            : this((int)Math.Round(r * 255f), (int)Math.Round(g * 255f), (int)Math.Round(b * 255f)) { }
+        public byte R => r;
+        public byte G => g;
+        public byte B => b;
+        public byte A => a;
 
-        public byte R { get => r; set => r = value; }
-        public byte G { get => g; set => g = value; }
-        public byte B { get => b; set => b = value; }
-        public byte A { get => a; set => a = value; }
-
-        public static Color Transparent => new Color(0, 0, 0, 0);
         public static Color Black => new Color(0, 0, 0);
         public static Color White => new Color(255, 255, 255);
         public static Color Red => new Color(255, 0, 0);
-        public static Color Yellow => new Color(255, 255, 0);
         public static Color DimGray => new Color(105, 105, 105);
-        public static Color Gray => new Color(128, 128, 128);
         public static Color CornflowerBlue => new Color(100, 149, 237);
 
         public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
@@ -324,17 +270,8 @@ namespace Microsoft.Xna.Framework
         public Rectangle(int x, int y, int width, int height) { X = x; Y = y; Width = width; Height = height; }
     }
 
+    /// <summary>Only its type is used here.</summary>
     public class GameTime
     {
-        public TimeSpan TotalGameTime { get; set; }
-        public TimeSpan ElapsedGameTime { get; set; }
-
-        public GameTime() { }
-
-        public GameTime(TimeSpan totalGameTime, TimeSpan elapsedGameTime)
-        {
-            TotalGameTime = totalGameTime;
-            ElapsedGameTime = elapsedGameTime;
-        }
     }
 }
