@@ -12,6 +12,7 @@ namespace FrameEditorTool
     using SkinnedModel;
     using System;
     using System.Drawing;
+    using System.Linq;
     using System.Windows.Forms;
 
     internal class FrameShots : ScrollableControl
@@ -87,9 +88,10 @@ namespace FrameEditorTool
                 }
                 else
                 {
-                    // Each selected skeleton is removed by the Index its viewer got in Init; the
-                    // viewers stay in listMemFrame so that paste can reinsert their skeletons.
-                    foreach (FrameViewer mv in Global.listMemFrame)
+                    // Each selected skeleton is removed by the Index its viewer got in Init, highest
+                    // first so that each Index still names the frame selected; the viewers stay in
+                    // listMemFrame so that paste can reinsert their skeletons.
+                    foreach (FrameViewer mv in Global.listMemFrame.OrderByDescending(viewer => viewer.Index))
                     {
                         Global.listSkeleton.RemoveAt(mv.Index);
                     }
@@ -118,7 +120,7 @@ namespace FrameEditorTool
                 }
                 else
                 {
-                    foreach (FrameViewer mv in Global.listMemFrame)
+                    foreach (FrameViewer mv in Global.listMemFrame.OrderByDescending(viewer => viewer.Index))
                     {
                         Global.listSkeleton.RemoveAt(mv.Index);
                     }

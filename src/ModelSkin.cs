@@ -267,6 +267,12 @@ namespace FrameEditorTool
                 // Copies the player's current bone transforms into boneTransforms, which
                 // UpdateWorldTransforms then receives along with the shared world matrix.
                 animationPlayer.GetBoneTransforms().CopyTo(boneTransforms, 0);
+                // Wraps back to the first skeleton here too, as after the setup or after the last
+                // frame, the current one, is cut or deleted.
+                if (Global.nCurSke >= Global.listSkeleton.Count)
+                {
+                    Global.nCurSke = 0;
+                }
                 animationPlayer.Update(Global.listSkeleton[Global.nCurSke]);
                 // The stages run in the order bone, world, skin after Update. Draw then reads the
                 // resulting skin transforms through GetSkinTransforms.

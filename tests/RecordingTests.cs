@@ -135,24 +135,43 @@ namespace FrameEditorTool.Tests
             Assert.Equal(7, Strip.Controls.Count);
             Assert.Equal(StateEdit.Copy, Global.stateEdit);
 
-            // Cut frame 2 and paste it at the front: the cut is pasted once.
+            // Cut frames 2 and 3 and paste them at the front: the cut is pasted once, the later
+            // selected frame first.
             Global.stateEdit = StateEdit.None;
             Global.listMemFrame.Clear();
             Click(2);
+            Click(3);
             Menu(0);
-            Assert.Equal(new[] { 0, 1, 3, 1, 4, 5 }, Ids(Global.listSkeleton));
+            Assert.Equal(new[] { 0, 1, 1, 4, 5 }, Ids(Global.listSkeleton));
             Click(0);
             Menu(2);
-            Assert.Equal(new[] { 2, 0, 1, 3, 1, 4, 5 }, Ids(Global.listSkeleton));
+            Assert.Equal(new[] { 3, 2, 0, 1, 1, 4, 5 }, Ids(Global.listSkeleton));
             Assert.Equal(StateEdit.None, Global.stateEdit);
             Assert.Empty(Global.listMemFrame);
 
-            // Delete frame 6: nothing is left to paste.
+            // Delete frames 1 and 6: nothing is left to paste.
+            Click(1);
             Click(6);
             Menu(3);
-            Assert.Equal(new[] { 2, 0, 1, 3, 1, 4 }, Ids(Global.listSkeleton));
-            Assert.Equal(6, Strip.Controls.Count);
+            Assert.Equal(new[] { 3, 0, 1, 1, 4 }, Ids(Global.listSkeleton));
+            Assert.Equal(new[] { "0", "1", "2", "3", "4" }, Strip.Controls.Cast<FramePanel>().Select(p => p.Controls.OfType<Label>().Single().Text));
             Assert.Empty(Global.listMemFrame);
+        }
+
+        [Fact]
+        public void AShortRecordingAndDeletingTheLastCurrentFrameKeepThePoseWithinTheList()
+        {
+            // Two frames kept: the setup takes frame 0 and moves the current frame two on.
+            FormFixture.AnswerFileDialog(Recording.Write(new[] { 2, 2 }));
+            fixture.Field<ToolStripMenuItem>("kinectOfflineToolStripMenuItem").PerformClick();
+            FormFixture.Pump(300);
+            AssertPosedFrom(Player, 0);
+
+            Click(1);
+            Menu(3);
+            Assert.Equal(new[] { 0 }, Ids(Global.listSkeleton));
+            FormFixture.Pump(200);
+            AssertPosedFrom(Player, 0);
         }
 
         [Fact]
