@@ -267,8 +267,8 @@ namespace FrameEditorTool
                 // Copies the player's current bone transforms into boneTransforms, which
                 // UpdateWorldTransforms then receives along with the shared world matrix.
                 animationPlayer.GetBoneTransforms().CopyTo(boneTransforms, 0);
-                // Wraps back to the first skeleton here too, as after the setup or after the last
-                // frame, the current one, is cut or deleted.
+                // Wraps back to the first skeleton here too: the setup moves the current frame two
+                // on, and cutting or deleting the current last frame leaves it past the end.
                 if (Global.nCurSke >= Global.listSkeleton.Count)
                 {
                     Global.nCurSke = 0;
