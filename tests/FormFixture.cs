@@ -46,15 +46,18 @@ namespace FrameEditorTool.Tests
 
         /// <summary>
         /// Answers the next file dialog as a user would: types the path as the file name and
-        /// presses Open.
+        /// presses Open. It waits a few ticks inside the dialog first: Mono's dialog makes
+        /// thumbnails of the images in its folder on a thread that Invokes the UI thread, and
+        /// pressing Open before that thread ends waits on it for good.
         /// </summary>
         public static void AnswerFileDialog(string path)
         {
             Timer timer = new Timer { Interval = 100 };
+            int ticksInDialog = 0;
             timer.Tick += (sender, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "DialogForm");
-                if (dialog == null)
+                if (dialog == null || ++ticksInDialog < 4)
                     return;
                 timer.Dispose();
                 Controls<ComboBox>(dialog).First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = path;
