@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -46,18 +47,19 @@ namespace FrameEditorTool.Tests
 
         /// <summary>
         /// Answers the next file dialog as a user would: types the path as the file name and
-        /// presses Open. It waits a few ticks inside the dialog first: Mono's dialog makes
-        /// thumbnails of the images in its folder on a thread that Invokes the UI thread, and
-        /// pressing Open before that thread ends waits on it for good.
+        /// presses Open. The dialog opens in an empty folder: Mono's dialog makes thumbnails of the
+        /// images in its folder, ModelSkin's img.jpg among them, on a thread that holds a lock while
+        /// it Invokes the UI thread, and pressing Open waits on that lock, so it would wait for good.
         /// </summary>
         public static void AnswerFileDialog(string path)
         {
+            string emptyFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "FrameEditorTool.Tests")).FullName;
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue").Invoke(null, new object[] { "FileDialog", "LastFolder", emptyFolder });
             Timer timer = new Timer { Interval = 100 };
-            int ticksInDialog = 0;
             timer.Tick += (sender, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == "DialogForm");
-                if (dialog == null || ++ticksInDialog < 4)
+                if (dialog == null)
                     return;
                 timer.Dispose();
                 Controls<ComboBox>(dialog).First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = path;
