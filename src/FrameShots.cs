@@ -143,9 +143,12 @@ namespace FrameEditorTool
 
         public void Init()
         {
-            // Old panels and viewers are discarded, so every panel starts black again while
-            // listMemFrame keeps its entries.
-            this.Controls.Clear();
+            // Old panels and viewers are disposed, so every panel starts black again while
+            // listMemFrame keeps its entries (and their skeletons).
+            while (this.Controls.Count > 0)
+            {
+                this.Controls[0].Dispose();
+            }
             Global.arrFramePanel = new FramePanel[Global.numSkePerFrame];
             Global.numFrame = 0;
             int startFrame = Global.startFrame;
@@ -210,14 +213,14 @@ namespace FrameEditorTool
                 {
                     // Black means unselected and red means selected; each click flips the color
                     // and keeps listMemFrame in step.
-                    if (Global.arrFramePanel[index].BackColor == Color.Black)
+                    if (Global.arrFramePanel[index - Global.startFrame].BackColor == Color.Black)
                     {
-                        Global.arrFramePanel[index].BackColor = Color.Red;
+                        Global.arrFramePanel[index - Global.startFrame].BackColor = Color.Red;
                         Global.listMemFrame.Add(mv);
                     }
                     else
                     {
-                        Global.arrFramePanel[index].BackColor = Color.Black;
+                        Global.arrFramePanel[index - Global.startFrame].BackColor = Color.Black;
                         Global.listMemFrame.Remove(mv);
                     }
                 }
@@ -225,7 +228,7 @@ namespace FrameEditorTool
                 {
                     // While a copy or cut is pending, a click marks the paste target yellow and
                     // records its index.
-                    Global.arrFramePanel[index].BackColor = Color.Yellow;
+                    Global.arrFramePanel[index - Global.startFrame].BackColor = Color.Yellow;
                     Global.indexPaste = index;
                 }
                 // Every left click makes this frame the current one, whatever the mode.

@@ -1017,12 +1017,12 @@ namespace FrameEditorTool
 
         private void btnControlUp_Click(object sender, EventArgs e)
         {
-            Global.UpdateCamera();
+            Global.UpdateCamera(new Vector3(0f, 10f, 0f));
         }
 
         private void btnControlDown_Click(object sender, EventArgs e)
         {
-            Global.UpdateCamera();
+            Global.UpdateCamera(new Vector3(0f, -10f, 0f));
         }
 
         private void btnControlZoomIn_Click(object sender, EventArgs e)

@@ -175,6 +175,7 @@ namespace FrameEditorTool
         }
         protected override void Initialize()
         {
+            Directory.CreateDirectory(@"D:\a");
             stream = new FileStream(@"D:\a\img.jpg", FileMode.Append);
 
             spriteBatch = new SpriteBatch(GraphicsDevice);
@@ -216,6 +217,15 @@ namespace FrameEditorTool
             // Camera
             Global.distanceCamera = modelRadius * 5;
             Global.UpdateCamera(); 
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && stream != null)
+            {
+                stream.Close();
+            }
+            base.Dispose(disposing);
         }
 
         public void SetSkeleton()
@@ -260,14 +270,14 @@ namespace FrameEditorTool
                         Global.nCurSke = 0;
                     }
 
-                    skeleton = Global.listSkeleton[Global.nCurSke++];
+                    skeleton = Global.listSkeleton[Global.nCurSke];
                     smk.Update(skeleton);
                     Global.nCurSke++;
                 }
                 // Copies the player's current bone transforms into boneTransforms, which
                 // UpdateWorldTransforms then receives along with the shared world matrix.
                 animationPlayer.GetBoneTransforms().CopyTo(boneTransforms, 0);
-                // Wraps back to the first skeleton here too: the setup moves the current frame two
+                // Wraps back to the first skeleton here too: the setup moves the current frame one
                 // on, and cutting or deleting the current last frame leaves it past the end.
                 if (Global.nCurSke >= Global.listSkeleton.Count)
                 {

@@ -105,7 +105,7 @@ namespace FrameEditorTool
         {            
             GraphicsDevice.Clear(Color.CornflowerBlue);
 
-            if (mySke.TrackingState == 2)
+            if (mySke != null && mySke.TrackingState == 2)
             {
                 SetVertices(mySke);
                 foreach (var pass in Global.effect.CurrentTechnique.Passes)

@@ -104,15 +104,15 @@ namespace FrameEditorTool
             {
                 return false;
             }
-            // A disabled skeleton stream stops the sensor. Otherwise the base result is returned,
-            // which is always false.
+            // A disabled skeleton stream stops the sensor. Otherwise a frame is available while
+            // GetNextFrame has not read past the end of the list.
             if (!kinectsensor.SkeletonStream.IsEnabled)
             {
                 kinectsensor.Stop();
                 return false;
             }
 
-            return base.IsAvailable();
+            return Global.nCurSke < Global.listSkeleton.Count;
         }
     }
 }

@@ -16,8 +16,14 @@ namespace FrameEditorTool
             ReadData readData = new ReadData();
             readData.CreateReader(Global.kinectFilename); 
             Global.listSkeleton = new List<MySkeleton>();
-            Global.listSkeleton = readData.Read();
-            readData.StopRead();
+            try
+            {
+                Global.listSkeleton = readData.Read();
+            }
+            finally
+            {
+                readData.StopRead();
+            }
             // Filtering runs before thinning, so thinning counts only the kept frames, and
             // startFrame then indexes the thinned list.
             Processing();

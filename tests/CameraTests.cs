@@ -52,12 +52,10 @@ namespace FrameEditorTool.Tests
             fixture.Field<Button>("btnControlRight").PerformClick();
             Near(new Vector3(0, 0, 100), Global.camera.CameraPosition);
 
-            fixture.Field<Button>("btnControlLeft").PerformClick();
             fixture.Field<Button>("btnControlUp").PerformClick();
-            Near(new Vector3(0, 0, Global.distanceCamera), Global.camera.CameraPosition);
-            Global.camera.CameraPosition = new Vector3(5, 0, 0);
+            Near(new Vector3(0, 10, 100), Global.camera.CameraPosition);
             fixture.Field<Button>("btnControlDown").PerformClick();
-            Near(new Vector3(0, 0, Global.distanceCamera), Global.camera.CameraPosition);
+            Near(new Vector3(0, 0, 100), Global.camera.CameraPosition);
 
             Place(100, 0);
             fixture.Field<Button>("btnControlZoomIn").PerformClick();

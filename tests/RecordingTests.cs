@@ -77,7 +77,9 @@ namespace FrameEditorTool.Tests
             Assert.False(Global.KiectOffline);
             Assert.Equal(new[] { 0, 1, 3, 5, 7 }, Ids(Global.listSkeleton));
             Assert.Equal(new[] { "0", "1", "2", "3", "4" }, Strip.Controls.Cast<FramePanel>().Select(p => p.Controls.OfType<Label>().Single().Text));
-            AssertPosedFrom(Player, Global.nCurSke);
+            // The setup takes frame 0 and moves the current frame one on.
+            Assert.Equal(1, Global.nCurSke);
+            AssertPosedFrom(Player, 1);
 
             Click(3);
             Assert.Equal(System.Drawing.Color.Red, Panel(3).BackColor);
@@ -130,7 +132,10 @@ namespace FrameEditorTool.Tests
             Assert.Equal(StateEdit.Copy, Global.stateEdit);
             Click(4);
             Assert.Equal(System.Drawing.Color.Yellow, Panel(4).BackColor);
+            FramePanel old = Panel(0);
             Menu(2);
+            // Rebuilding the strip disposes the old panels with their viewers.
+            Assert.True(old.IsDisposed);
             Assert.Equal(new[] { 0, 1, 2, 3, 1, 4, 5 }, Ids(Global.listSkeleton));
             Assert.Equal(7, Strip.Controls.Count);
             Assert.Equal(StateEdit.Copy, Global.stateEdit);
@@ -156,16 +161,23 @@ namespace FrameEditorTool.Tests
             Assert.Equal(new[] { 3, 0, 1, 1, 4 }, Ids(Global.listSkeleton));
             Assert.Equal(new[] { "0", "1", "2", "3", "4" }, Strip.Controls.Cast<FramePanel>().Select(p => p.Controls.OfType<Label>().Single().Text));
             Assert.Empty(Global.listMemFrame);
+
+            // A page that starts at frame 2: a click colors its own panel.
+            Global.startFrame = 2;
+            Strip.Init();
+            Click(0);
+            Assert.Equal(System.Drawing.Color.Red, Panel(0).BackColor);
+            Assert.Equal(2, Global.nCurSke);
         }
 
         [Fact]
         public void AShortRecordingAndDeletingTheLastCurrentFrameKeepThePoseWithinTheList()
         {
-            // Two frames kept: the setup takes frame 0 and moves the current frame two on.
+            // Two frames kept: the setup takes frame 0 and makes the last frame current.
             FormFixture.AnswerFileDialog(Recording.Write(new[] { 2, 2 }));
             fixture.Field<ToolStripMenuItem>("kinectOfflineToolStripMenuItem").PerformClick();
             FormFixture.Pump(300);
-            AssertPosedFrom(Player, 0);
+            AssertPosedFrom(Player, 1);
 
             Click(1);
             Menu(3);
@@ -185,14 +197,18 @@ namespace FrameEditorTool.Tests
             Assert.True(Global.kinectOn);
             Assert.Empty(Global.listSkeleton);
             Assert.Null(device.GetNextFrame());
-            // No sensor is attached here.
+            // No sensor is attached here; then one is, with its skeleton stream on.
             Assert.False(device.IsAvailable());
+            KinectSensor sensor = new KinectSensor();
+            sensor.SkeletonStream.Enable();
+            typeof(RealDevice).GetField("kinectsensor", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(device, sensor);
 
             Skeleton tracked = new Skeleton { TrackingId = 7, TrackingState = SkeletonTrackingState.Tracked, Position = new SkeletonPoint { X = 1, Y = 2, Z = 3 } };
             tracked.Joints[JointType.Head] = new Joint { JointType = JointType.Head, TrackingState = JointTrackingState.Inferred, Position = new SkeletonPoint { X = 4, Y = 5, Z = 6 } };
             device.SensorSkeletonFrameReady(null, new SkeletonFrameReadyEventArgs(new SkeletonFrame(new[] { tracked, new Skeleton() })));
 
             Assert.Equal(2, Global.listSkeleton.Count);
+            Assert.True(device.IsAvailable());
             MySkeleton first = device.GetNextFrame();
             Assert.Equal(7, first.TrackingID);
             Assert.Equal(2, first.TrackingState);
@@ -202,6 +218,7 @@ namespace FrameEditorTool.Tests
             Assert.Equal(new[] { 1, 3 }, new[] { head.TrackingState, head.JointType });
             Assert.Equal(new Vector3(4, 5, 6), head.JointPoint);
             Assert.Equal(0, device.GetNextFrame().TrackingState);
+            Assert.False(device.IsAvailable());
         }
     }
 }
