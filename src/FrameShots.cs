@@ -279,6 +279,12 @@ namespace FrameEditorTool
 
         private void PasteFrameEvent(object sender, EventArgs e)
         {
+            // Nothing is pasted, and the copy or cut stays pending, until a target frame in the
+            // list has been clicked.
+            if (Global.indexPaste < 0 || Global.indexPaste > Global.listSkeleton.Count)
+            {
+                return;
+            }
             // Paste stays visible after a copy and is hidden after a cut, matching whether
             // PasteFrame keeps the mode.
             if (Global.stateEdit == StateEdit.Copy)

@@ -126,9 +126,13 @@ namespace FrameEditorTool.Tests
             Global.listSkeleton = Enumerable.Range(0, 6).Select(Recording.Skeleton).ToList();
             Strip.Init();
 
-            // Copy frame 1 and paste it at frame 4, twice: a copy stays pending.
+            // Copy frame 1 and paste it at frame 4, twice: a copy stays pending, also when Paste
+            // comes before a target is clicked.
+            Global.indexPaste = -1;
             Click(1);
             Menu(1);
+            Menu(2);
+            Assert.Equal(6, Global.listSkeleton.Count);
             Assert.Equal(StateEdit.Copy, Global.stateEdit);
             Click(4);
             Assert.Equal(System.Drawing.Color.Yellow, Panel(4).BackColor);
