@@ -278,12 +278,16 @@ namespace FrameEditorTool
                 // UpdateWorldTransforms then receives along with the shared world matrix.
                 animationPlayer.GetBoneTransforms().CopyTo(boneTransforms, 0);
                 // Wraps back to the first skeleton here too: the setup moves the current frame one
-                // on, and cutting or deleting the current last frame leaves it past the end.
+                // on, and cutting or deleting the current last frame leaves it past the end. With
+                // every frame deleted, the last pose stays.
                 if (Global.nCurSke >= Global.listSkeleton.Count)
                 {
                     Global.nCurSke = 0;
                 }
-                animationPlayer.Update(Global.listSkeleton[Global.nCurSke]);
+                if (Global.listSkeleton.Count > 0)
+                {
+                    animationPlayer.Update(Global.listSkeleton[Global.nCurSke]);
+                }
                 // The stages run in the order bone, world, skin after Update. Draw then reads the
                 // resulting skin transforms through GetSkinTransforms.
                 animationPlayer.UpdateBoneTransforms();

@@ -188,6 +188,14 @@ namespace FrameEditorTool.Tests
             Assert.Equal(new[] { 0 }, Ids(Global.listSkeleton));
             FormFixture.Pump(200);
             AssertPosedFrom(Player, 0);
+
+            // With every frame deleted, the character keeps its last pose.
+            Matrix[] pose = (Matrix[])Player.GetSkinTransforms().Clone();
+            Click(0);
+            Menu(3);
+            Assert.Empty(Global.listSkeleton);
+            FormFixture.Pump(200);
+            Assert.Equal(pose, Player.GetSkinTransforms());
         }
 
         [Fact]
