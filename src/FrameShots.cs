@@ -209,18 +209,19 @@ namespace FrameEditorTool
             {
                 FrameViewer mv = (FrameViewer) sender;
                 int index = mv.Index;
+                FramePanel panel = Global.arrFramePanel[index - Global.startFrame];
                 if (Global.stateEdit == StateEdit.None)
                 {
                     // Black means unselected and red means selected; each click flips the color
                     // and keeps listMemFrame in step.
-                    if (Global.arrFramePanel[index - Global.startFrame].BackColor == Color.Black)
+                    if (panel.BackColor == Color.Black)
                     {
-                        Global.arrFramePanel[index - Global.startFrame].BackColor = Color.Red;
+                        panel.BackColor = Color.Red;
                         Global.listMemFrame.Add(mv);
                     }
                     else
                     {
-                        Global.arrFramePanel[index - Global.startFrame].BackColor = Color.Black;
+                        panel.BackColor = Color.Black;
                         Global.listMemFrame.Remove(mv);
                     }
                 }
@@ -228,7 +229,7 @@ namespace FrameEditorTool
                 {
                     // While a copy or cut is pending, a click marks the paste target yellow and
                     // records its index.
-                    Global.arrFramePanel[index - Global.startFrame].BackColor = Color.Yellow;
+                    panel.BackColor = Color.Yellow;
                     Global.indexPaste = index;
                 }
                 // Every left click makes this frame the current one, whatever the mode.
