@@ -74,7 +74,7 @@ namespace FrameEditorTool
         {
             CopyFrame();
             base.Invalidate();
-            RefeshFrame();
+            RefreshFrame();
             cm.MenuItems[2].Visible = true;
         }
 
@@ -106,7 +106,7 @@ namespace FrameEditorTool
         {
             CutFrame();
             base.Invalidate();
-            RefeshFrame();
+            RefreshFrame();
             cm.MenuItems[2].Visible = true;
         }
 
@@ -138,7 +138,7 @@ namespace FrameEditorTool
             cm.MenuItems[2].Visible = false;
             DeleteFrame();
             base.Invalidate();
-            RefeshFrame();
+            RefreshFrame();
         }
 
         public void Init()
@@ -299,10 +299,10 @@ namespace FrameEditorTool
 
             PasteFrame(Global.indexPaste);
             base.Invalidate();
-            RefeshFrame();
+            RefreshFrame();
         }
 
-        public void RefeshFrame()
+        public void RefreshFrame()
         {
             // After Init every child of the strip is a FramePanel, and each panel's viewer and
             // label are redrawn as well.

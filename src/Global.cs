@@ -47,7 +47,7 @@ namespace FrameEditorTool
         /// </summary>
         public static int indexPaste = -1;
         public static Vector3 standLeftShoulder = new Vector3();
-        public static bool KiectOffline = false;
+        public static bool KinectOffline = false;
         public static bool OnPaint = false;
         public static bool isRecord = false;
         public static List<MySkeleton> listSkeletonRecord = new List<MySkeleton>();

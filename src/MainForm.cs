@@ -1077,7 +1077,7 @@ namespace FrameEditorTool
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 Global.kinectFilename = dialog.FileName;
-                Global.KiectOffline = true;
+                Global.KinectOffline = true;
                 this.timerMainShow.Enabled = true;
                 Global.OnPaint = true;
             }

@@ -241,8 +241,8 @@ namespace FrameEditorTool
             if (Global.OnPaint)
             {
                 // The setup branch runs once for each recording chosen: it clears
-                // Global.KiectOffline and rebuilds the frame strip.
-                if (Global.KiectOffline)
+                // Global.KinectOffline and rebuilds the frame strip.
+                if (Global.KinectOffline)
                 {
                     Global.moCapManager = new MoCapManager();
                     Global.moCapManager.State = StateDevice.Simulate;
@@ -253,14 +253,14 @@ namespace FrameEditorTool
                     Global.numSke = Global.listSkeleton.Count;
 
                     smk = new SkinnedModelKinect(GraphicsDevice, Content, Global.listSkeleton[Global.nCurSke], 0.1f, model);
-                    Global.KiectOffline = false;
+                    Global.KinectOffline = false;
                     ((FrameShots)MainForm.scrollableFrameEdit).Init();
 
                     if (Global.kinectOn)
                     {
                         // With the sensor on, one skeleton is pulled and this paint ends here.
                         Global.moCapManager.GetNextSkeleton();
-                        Global.KiectOffline = false;
+                        Global.KinectOffline = false;
                         return;
                     }
                     // Wraps back to the first skeleton once the index runs past the end of the

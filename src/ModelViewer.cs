@@ -79,7 +79,7 @@ namespace FrameEditorTool
             Global.effect.World = Matrix.Identity;
         }
 
-        public void LoadRefesh()
+        public void LoadRefresh()
         {
             if (Global.moCapManager.SkeInfoProvider.IsAvailable())
             {
@@ -98,7 +98,7 @@ namespace FrameEditorTool
 
         protected override void OnPaintBackground(PaintEventArgs pevent)
         {
-            LoadRefesh();
+            LoadRefresh();
         }        
 
         protected override void Draw()

@@ -15,10 +15,10 @@ namespace FrameEditorTool
             base.InternalCameraUpdate();
             _Projection = Matrix.CreatePerspectiveFieldOfView(FieldOfView, AspectRatio, NearPlane, FarPlane);
         }
-        public void Init( Vector3 cameraPosition, Vector3 cameraTarger, Vector3 upVector, float nearPlane, float farPlane, float fieldOfView, float aspectRatio)
+        public void Init( Vector3 cameraPosition, Vector3 cameraTarget, Vector3 upVector, float nearPlane, float farPlane, float fieldOfView, float aspectRatio)
         {
             CameraPosition = cameraPosition;
-            CameraTarget = cameraTarger;
+            CameraTarget = cameraTarget;
             UpVector = upVector;
             NearPlane = nearPlane;
             FarPlane = farPlane;

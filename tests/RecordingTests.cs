@@ -74,7 +74,7 @@ namespace FrameEditorTool.Tests
             fixture.Field<ToolStripMenuItem>("kinectOfflineToolStripMenuItem").PerformClick();
             FormFixture.Pump(300);
 
-            Assert.False(Global.KiectOffline);
+            Assert.False(Global.KinectOffline);
             Assert.Equal(new[] { 0, 1, 3, 5, 7 }, Ids(Global.listSkeleton));
             Assert.Equal(new[] { "0", "1", "2", "3", "4" }, Strip.Controls.Cast<FramePanel>().Select(p => p.Controls.OfType<Label>().Single().Text));
             // The setup takes frame 0 and moves the current frame one on.
