@@ -151,16 +151,16 @@ namespace FrameEditorTool
             }
             Global.arrFramePanel = new FramePanel[Global.numSkePerFrame];
             Global.numFrame = 0;
-            int startFrame = Global.startFrame;
+            int index = Global.startFrame;
             while (true)
             {
                 // The loop covers startFrame to startFrame + numSkePerFrame - 1, and stops at the
                 // end of the list; with startFrame 0 and 200 per page, that is frames 0 to 199.
-                if (startFrame >= (Global.startFrame + Global.numSkePerFrame) || startFrame >= Global.listSkeleton.Count)
+                if (index >= (Global.startFrame + Global.numSkePerFrame) || index >= Global.listSkeleton.Count)
                 {
                     break;
                 }
-                MySkeleton skeleton = Global.listSkeleton[startFrame];
+                MySkeleton skeleton = Global.listSkeleton[index];
                 FrameViewer mv = new FrameViewer();
                 mv.SetSkeleton(skeleton);
                 mv.Location = new Point(5, 5);
@@ -171,31 +171,31 @@ namespace FrameEditorTool
                 mv.MouseLeave += new EventHandler(this.frameViewer_MouseLeave);
                 // Index holds the skeleton's position in listSkeleton, which the click, cut and
                 // delete code rely on.
-                mv.TabIndex = startFrame;
-                mv.Index = startFrame;
+                mv.TabIndex = index;
+                mv.Index = index;
                 mv.ContextMenu = cm;
 
                 Label lb = new Label();
                 lb.Location = new Point(40, 70);
                 lb.ForeColor = Color.White;
-                lb.Text = startFrame.ToString();
+                lb.Text = index.ToString();
 
                 FramePanel mp = new FramePanel();
                 mp.Controls.Add(mv);
                 mp.Controls.Add(lb);
                 // Panels are placed by list index, 90 pixels apart; for example, frame 3 sits at x
                 // = 275.
-                mp.Location = new Point((startFrame * 90) + 5, 10);
+                mp.Location = new Point((index * 90) + 5, 10);
                 mp.Size = new Size(80, 90);
                 mp.BackColor = Color.Black;
-                mp.Index = startFrame;
+                mp.Index = index;
                 mp.Click += new EventHandler(this.framePanel_Click);
                 // numFrame counts the panels built so far and is also the next free slot in
                 // arrFramePanel.
                 Global.arrFramePanel[Global.numFrame] = mp;
                 Global.numFrame++;
                 this.Controls.AddRange((Control[]) Global.arrFramePanel);
-                startFrame++;
+                index++;
             }
         }
 

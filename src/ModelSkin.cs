@@ -68,7 +68,7 @@ namespace FrameEditorTool
         /// Count of thumbnails added by CreateFrame. It sets each new panel's position and tab
         /// index, and nothing here resets it.
         /// </summary>
-        private int i = 0;
+        private int frameCount = 0;
         #endregion
         public ModelSkin()
         {
@@ -297,7 +297,7 @@ namespace FrameEditorTool
         }
         /// <summary>
         /// Adds a 70 by 70 thumbnail panel to the main form's scrollable strip. Panels sit 80
-        /// pixels apart, so the third one (i = 2) goes at x = 160, y = 10.
+        /// pixels apart, so the third one (frameCount = 2) goes at x = 160, y = 10.
         /// </summary>
         public void CreateFrame(Bitmap bmp)
         {
@@ -305,16 +305,16 @@ namespace FrameEditorTool
 
             pnl.Size = new Size(70, 70);
 
-            pnl.Location = new Point(i * 80, 10);
+            pnl.Location = new Point(frameCount * 80, 10);
 
 
             pnl.BackgroundImage = bmp;
 
-            pnl.TabIndex = i;
+            pnl.TabIndex = frameCount;
 
             MainForm.scrollableFrameEdit.Controls.Add(pnl);
 
-            i++;
+            frameCount++;
         }
         protected override void Draw()
         {

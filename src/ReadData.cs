@@ -9,9 +9,9 @@ namespace FrameEditorTool
         private StreamReader sr;  
         private List<MySkeleton> listSkeleton;  
 
-        public void CreateReader(string str)  
+        public void CreateReader(string fileName)  
         {  
-            sr = new StreamReader(str);  
+            sr = new StreamReader(fileName);  
         }
 
         public List<MySkeleton> Read()

@@ -39,7 +39,7 @@ namespace FrameEditorTool
 
         }
         
-        public void SensorSkeletonFrameReady(object render, SkeletonFrameReadyEventArgs e)
+        public void SensorSkeletonFrameReady(object sender, SkeletonFrameReadyEventArgs e)
         {
             // Starts empty so nothing is added when OpenSkeletonFrame returns null.
             Skeleton[] listSke = new Skeleton[0];

@@ -15,9 +15,9 @@ namespace FrameEditorTool
         public override MySkeleton Process(MoCapManager moCap)
         {
             moCapManager = moCap;
-            // The last entry is the skeleton being corrected. An empty history leaves Count at -1.
-            int Count = moCapManager.listSkeletonState.Count() - 1;
-            MySkeleton curSke = moCapManager.listSkeletonState[Count];
+            // The last entry is the skeleton being corrected. An empty history leaves last at -1.
+            int last = moCapManager.listSkeletonState.Count() - 1;
+            MySkeleton curSke = moCapManager.listSkeletonState[last];
             for (int i = 0; i < curSke.ListJoint.Count; i++)
             {
                 // A joint counts as missing when its tracking state is 0 or its position is
@@ -26,7 +26,7 @@ namespace FrameEditorTool
                 if (curSke.ListJoint[i].TrackingState == 0 || (curSke.ListJoint[i].JointPoint.X == 0 && curSke.ListJoint[i].JointPoint.Y == 0 && curSke.ListJoint[i].JointPoint.Z == 0))
                 {
 
-                    for (int j = Count - 1; j >= 0; j--)
+                    for (int j = last - 1; j >= 0; j--)
                     {
                         MySkeleton ske = moCapManager.listSkeletonState[j];
                         if (ske.ListJoint[i].TrackingState != 0 && !(ske.ListJoint[i].JointPoint.X == 0 && ske.ListJoint[i].JointPoint.Y == 0 && ske.ListJoint[i].JointPoint.Z == 0))
@@ -37,7 +37,7 @@ namespace FrameEditorTool
                     }
                 }
             }
-            moCapManager.listSkeletonState[Count] = curSke;
+            moCapManager.listSkeletonState[last] = curSke;
             return curSke;
         }
     }
