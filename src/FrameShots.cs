@@ -194,7 +194,7 @@ namespace FrameEditorTool
                 // arrFramePanel.
                 Global.arrFramePanel[Global.numFrame] = mp;
                 Global.numFrame++;
-                this.Controls.AddRange((Control[]) Global.arrFramePanel);
+                this.Controls.AddRange(Global.arrFramePanel);
                 index++;
             }
         }

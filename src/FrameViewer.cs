@@ -44,7 +44,7 @@ namespace FrameEditorTool
             vertex[numVertex2].Position = new Vector3(skeleton.ListJoint[(int)type2].JointPoint.X, skeleton.ListJoint[(int)type2].JointPoint.Y, skeleton.ListJoint[(int)type2].JointPoint.Z);
         }
 
-        void SetVertices(MySkeleton mySke)
+        void SetVertices(MySkeleton skeleton)
         {
             // 38 vertices make 19 bones: each slot pair, (0,1), (2,3) and so on, forms one line in
             // a LineList.
@@ -54,7 +54,6 @@ namespace FrameEditorTool
             vertex[i].Color = Color.Red;
 
             
-            MySkeleton skeleton = mySke;
             SetVertex(skeleton, 0, JointType.Head, 1, JointType.ShoulderCenter);
             SetVertex(skeleton, 2, JointType.ShoulderCenter, 3, JointType.ShoulderLeft);
             SetVertex(skeleton, 4, JointType.ShoulderCenter, 5, JointType.ShoulderRight);

@@ -59,7 +59,7 @@ namespace FrameEditorTool
         public static float Distance(Vector3 point1, Vector3 point2)
         {
             // Euclidean distance; for example, (0,0,0) to (3,4,0) gives 5.
-            return (float) Math.Sqrt((Math.Pow((double) (point2.X - point1.X), 2.0) + Math.Pow((double) (point2.Y - point1.Y), 2.0)) + Math.Pow((double) (point2.Z - point1.Z), 2.0));
+            return (float) Math.Sqrt(Math.Pow(point2.X - point1.X, 2.0) + Math.Pow(point2.Y - point1.Y, 2.0) + Math.Pow(point2.Z - point1.Z, 2.0));
         }
 
         public static void UpdateCamera()
@@ -68,8 +68,8 @@ namespace FrameEditorTool
             // Only X and Z change, so the camera circles the Y axis through the origin at its
             // current height: angle 0 gives (0, y, distanceCamera) and angle π/2 gives
             // (distanceCamera, y, 0).
-            cameraPosition.X = distanceCamera * ((float) Math.Sin((double) angleCamera));
-            cameraPosition.Z = distanceCamera * ((float) Math.Cos((double) angleCamera));
+            cameraPosition.X = distanceCamera * (float) Math.Sin(angleCamera);
+            cameraPosition.Z = distanceCamera * (float) Math.Cos(angleCamera);
             camera.CameraPosition = cameraPosition;
             camera.UpdatePos();
         }

@@ -24,7 +24,6 @@ namespace FrameEditorTool
 
         public MySkeleton GetNextSkeleton()
         {
-            MySkeleton skeleton = new MySkeleton();
             // A new corrector is made on every call, so any per-instance corrector state starts
             // fresh for each frame.
             this.corrector = new SmartCorrector();
@@ -33,8 +32,7 @@ namespace FrameEditorTool
                 // Nothing is added to the history when the provider is unavailable.
                 return null;
             }
-            skeleton = this.SkeInfoProvider.GetNextFrame();
-            this.SaveFrame(skeleton);
+            this.SaveFrame(this.SkeInfoProvider.GetNextFrame());
             return this.corrector.Process(this);
         }
 

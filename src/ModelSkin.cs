@@ -31,7 +31,7 @@ namespace FrameEditorTool
         ContentBuilder contentBuilder;
 
         // The content manager provides access to skinned character data.
-        Microsoft.Xna.Framework.Content.ContentManager contentManager, Content;
+        ContentManager contentManager, Content;
 
         // The currently displayed model, and the information
         // needed to display the selected animation clip.
@@ -76,11 +76,11 @@ namespace FrameEditorTool
 
             // Reads the .xnb files that contentBuilder writes to its output directory, so
             // LoadModel loads each model by the asset name it gave the build item.
-            contentManager = new Microsoft.Xna.Framework.Content.ContentManager(Services, contentBuilder.OutputDirectory);
+            contentManager = new ContentManager(Services, contentBuilder.OutputDirectory);
 
             // A separate manager for the prebuilt content folder, from which Initialize loads the
             // default model.
-            Content = new Microsoft.Xna.Framework.Content.ContentManager(Services);
+            Content = new ContentManager(Services);
             Content.RootDirectory = "Content";
 
         }
@@ -104,7 +104,7 @@ namespace FrameEditorTool
 
             // Dividing by the mesh count gives the mean center. A model with no meshes would
             // divide zero by zero, leaving NaN components.
-            modelCenter /= (float)model.Meshes.Count;
+            modelCenter /= model.Meshes.Count;
 
             // Now compute their max distance from that center.
             modelRadius = 0;
@@ -184,7 +184,7 @@ namespace FrameEditorTool
             // Starts the camera 300 units out on the Z axis, looking at the origin with Y up. Near
             // and far planes are 1 and 10000, the field of view is 45 degrees, and the aspect
             // ratio is the control's; a Height of zero would make that ratio infinite.
-            ((PerspectiveCamera)Global.camera).Init(new Vector3(0, 0, 300), new Vector3(0, 0, 0), new Vector3(0, 1, 0), 1, 10000, MathHelper.PiOver4, (float)Width / (float)Height);
+            ((PerspectiveCamera)Global.camera).Init(new Vector3(0, 0, 300), new Vector3(0, 0, 0), new Vector3(0, 1, 0), 1, 10000, MathHelper.PiOver4, (float)Width / Height);
             Global.UpdateDistance();
             Global.effect = new BasicEffect(GraphicsDevice);
             Global.spriteBatch = new SpriteBatch(GraphicsDevice);
@@ -340,10 +340,8 @@ namespace FrameEditorTool
                     GraphicsDevice.SetRenderTarget(null);
 
 
-                    // RenderTarget2D derives from Texture2D, so this cast always succeeds.
-                    Texture2D texture = (Texture2D)renderTarget;
                     spriteBatch.Begin();
-                    spriteBatch.Draw(texture, new Rectangle(0, 0, renderTarget.Width, renderTarget.Height), Color.White);
+                    spriteBatch.Draw(renderTarget, new Rectangle(0, 0, renderTarget.Width, renderTarget.Height), Color.White);
                     spriteBatch.End();
                     if (Global.isRecord)
                     {

@@ -26,32 +26,31 @@ namespace FrameEditorTool
             vertex[numVertex2].Position = new Vector3(skeleton.ListJoint[(int)type2].JointPoint.X, skeleton.ListJoint[(int)type2].JointPoint.Y, skeleton.ListJoint[(int)type2].JointPoint.Z);
         }
 
-        void SetVertices(MySkeleton mySke)
+        void SetVertices(MySkeleton skeleton)
         {
             vertex = new VertexPositionColor[38];
             for (int i = 0; i < 38; i++) vertex[i].Color = Color.Red;
 
-            MySkeleton sk = mySke;
-            SetVertex(sk, 0, JointType.Head, 1, JointType.ShoulderCenter);
-            SetVertex(sk, 2, JointType.ShoulderCenter, 3, JointType.ShoulderLeft);
-            SetVertex(sk, 4, JointType.ShoulderCenter, 5, JointType.ShoulderRight);
-            SetVertex(sk, 6, JointType.ShoulderCenter, 7, JointType.Spine);
-            SetVertex(sk, 8, JointType.Spine, 9, JointType.HipCenter);
-            SetVertex(sk, 10, JointType.HipCenter, 11, JointType.HipLeft);
-            SetVertex(sk, 12, JointType.HipCenter, 13, JointType.HipRight);
+            SetVertex(skeleton, 0, JointType.Head, 1, JointType.ShoulderCenter);
+            SetVertex(skeleton, 2, JointType.ShoulderCenter, 3, JointType.ShoulderLeft);
+            SetVertex(skeleton, 4, JointType.ShoulderCenter, 5, JointType.ShoulderRight);
+            SetVertex(skeleton, 6, JointType.ShoulderCenter, 7, JointType.Spine);
+            SetVertex(skeleton, 8, JointType.Spine, 9, JointType.HipCenter);
+            SetVertex(skeleton, 10, JointType.HipCenter, 11, JointType.HipLeft);
+            SetVertex(skeleton, 12, JointType.HipCenter, 13, JointType.HipRight);
 
-            SetVertex(sk, 14, JointType.ShoulderLeft, 15, JointType.ElbowLeft);
-            SetVertex(sk, 16, JointType.ElbowLeft, 17, JointType.WristLeft);
-            SetVertex(sk, 18, JointType.WristLeft, 19, JointType.HandLeft);
-            SetVertex(sk, 20, JointType.ShoulderRight, 21, JointType.ElbowRight);
-            SetVertex(sk, 22, JointType.ElbowRight, 23, JointType.WristRight);
-            SetVertex(sk, 24, JointType.WristRight, 25, JointType.HandRight);
-            SetVertex(sk, 26, JointType.HipLeft, 27, JointType.KneeLeft);
-            SetVertex(sk, 28, JointType.KneeLeft, 29, JointType.AnkleLeft);
-            SetVertex(sk, 30, JointType.AnkleLeft, 31, JointType.FootLeft);                                    
-            SetVertex(sk, 32, JointType.HipRight, 33, JointType.KneeRight);
-            SetVertex(sk, 34, JointType.KneeRight, 35, JointType.AnkleRight);
-            SetVertex(sk, 36, JointType.AnkleRight, 37, JointType.FootRight);
+            SetVertex(skeleton, 14, JointType.ShoulderLeft, 15, JointType.ElbowLeft);
+            SetVertex(skeleton, 16, JointType.ElbowLeft, 17, JointType.WristLeft);
+            SetVertex(skeleton, 18, JointType.WristLeft, 19, JointType.HandLeft);
+            SetVertex(skeleton, 20, JointType.ShoulderRight, 21, JointType.ElbowRight);
+            SetVertex(skeleton, 22, JointType.ElbowRight, 23, JointType.WristRight);
+            SetVertex(skeleton, 24, JointType.WristRight, 25, JointType.HandRight);
+            SetVertex(skeleton, 26, JointType.HipLeft, 27, JointType.KneeLeft);
+            SetVertex(skeleton, 28, JointType.KneeLeft, 29, JointType.AnkleLeft);
+            SetVertex(skeleton, 30, JointType.AnkleLeft, 31, JointType.FootLeft);                                    
+            SetVertex(skeleton, 32, JointType.HipRight, 33, JointType.KneeRight);
+            SetVertex(skeleton, 34, JointType.KneeRight, 35, JointType.AnkleRight);
+            SetVertex(skeleton, 36, JointType.AnkleRight, 37, JointType.FootRight);
         }
 
         #endregion

@@ -17,7 +17,6 @@ namespace FrameEditorTool
         public List<MySkeleton> Read()
         {
             listSkeleton = new List<MySkeleton>();
-            string n;
             while (sr.Peek() >= 0)
             {
                 MySkeleton itemSkeleton=new MySkeleton();
@@ -40,7 +39,8 @@ namespace FrameEditorTool
                     itemSkeleton.ListJoint.Add(itemJoint);
                 }
 
-                n=sr.ReadLine();
+                // Skips the separator line that ends each frame.
+                sr.ReadLine();
 
                 listSkeleton.Add(itemSkeleton);
                 
