@@ -21,8 +21,8 @@ namespace FrameEditorTool
         private MainForm mainForm;
 
         /// <summary>
-        /// Shared by every thumbnail; item 2 is Paste, shown only while a copy or cut can be
-        /// pasted.
+        /// Shared by every thumbnail, its items in StateMenuIndex order; Paste is shown only while
+        /// a copy or cut can be pasted.
         /// </summary>
         private ContextMenu cm;
 
@@ -50,7 +50,7 @@ namespace FrameEditorTool
             cm.MenuItems.Add("Copy", new EventHandler(CopyFrameEvent));
             cm.MenuItems.Add("Paste", new EventHandler(PasteFrameEvent));
             cm.MenuItems.Add("Delete", new EventHandler(DeleteFrameEvent));
-            cm.MenuItems[2].Visible = false;
+            cm.MenuItems[(int)StateMenuIndex.Paste].Visible = false;
         }
 
         public void CopyFrame()
@@ -75,7 +75,7 @@ namespace FrameEditorTool
             CopyFrame();
             base.Invalidate();
             RefreshFrame();
-            cm.MenuItems[2].Visible = true;
+            cm.MenuItems[(int)StateMenuIndex.Paste].Visible = true;
         }
 
         public void CutFrame()
@@ -107,7 +107,7 @@ namespace FrameEditorTool
             CutFrame();
             base.Invalidate();
             RefreshFrame();
-            cm.MenuItems[2].Visible = true;
+            cm.MenuItems[(int)StateMenuIndex.Paste].Visible = true;
         }
 
         public void DeleteFrame()
@@ -135,7 +135,7 @@ namespace FrameEditorTool
 
         private void DeleteFrameEvent(object sender, EventArgs e)
         {
-            cm.MenuItems[2].Visible = false;
+            cm.MenuItems[(int)StateMenuIndex.Paste].Visible = false;
             DeleteFrame();
             base.Invalidate();
             RefreshFrame();
@@ -290,11 +290,11 @@ namespace FrameEditorTool
             // PasteFrame keeps the mode.
             if (Global.stateEdit == StateEdit.Copy)
             {
-                cm.MenuItems[2].Visible = true;
+                cm.MenuItems[(int)StateMenuIndex.Paste].Visible = true;
             }
             else
             {
-                cm.MenuItems[2].Visible = false;
+                cm.MenuItems[(int)StateMenuIndex.Paste].Visible = false;
             }
 
             PasteFrame(Global.indexPaste);

@@ -96,10 +96,9 @@ namespace FrameEditorTool
             GraphicsDevice.Clear(Color.CornflowerBlue);
             if (isDraw)
             {
-                // Only fully tracked skeletons are drawn. The value 2 is
-                // SkeletonTrackingState.Tracked, as stored by the int cast in RealDevice, so
-                // position-only or untracked frames leave just the blue background.
-                if (mySke.TrackingState == 2)
+                // Only fully tracked skeletons are drawn, so position-only or untracked frames
+                // leave just the blue background.
+                if (mySke.TrackingState == (int)SkeletonTrackingState.Tracked)
                 {
                     SetVertices(mySke);
                     foreach (EffectPass pass in Global.effect.CurrentTechnique.Passes)

@@ -104,7 +104,7 @@ namespace FrameEditorTool
         {            
             GraphicsDevice.Clear(Color.CornflowerBlue);
 
-            if (mySke != null && mySke.TrackingState == 2)
+            if (mySke != null && mySke.TrackingState == (int)SkeletonTrackingState.Tracked)
             {
                 SetVertices(mySke);
                 foreach (var pass in Global.effect.CurrentTechnique.Passes)

@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.Kinect;
 using SkinnedModel;
 namespace FrameEditorTool
 {
@@ -52,9 +53,9 @@ namespace FrameEditorTool
             // checked.
             for (int i = Global.listSkeleton.Count - 1; i >= 0; i-- )
             {
-                // Drops frames that are not fully tracked (2 is the Tracked value) and frames
-                // whose skeleton position is exactly the origin.
-                if (Global.listSkeleton[i].TrackingState != 2 || (Global.listSkeleton[i].SkeletonPoint.X == 0 && Global.listSkeleton[i].SkeletonPoint.Y == 0 && Global.listSkeleton[i].SkeletonPoint.Z == 0))
+                // Drops frames that are not fully tracked and frames whose skeleton position is
+                // exactly the origin.
+                if (Global.listSkeleton[i].TrackingState != (int)SkeletonTrackingState.Tracked || (Global.listSkeleton[i].SkeletonPoint.X == 0 && Global.listSkeleton[i].SkeletonPoint.Y == 0 && Global.listSkeleton[i].SkeletonPoint.Z == 0))
                 {
                     Global.listSkeleton.RemoveAt(i);
                 }

@@ -4,6 +4,7 @@
  */
 using System;
 using System.Linq;
+using Microsoft.Kinect;
 using SkinnedModel;
 
 namespace FrameEditorTool
@@ -20,16 +21,16 @@ namespace FrameEditorTool
             MySkeleton curSke = moCapManager.listSkeletonState[last];
             for (int i = 0; i < curSke.ListJoint.Count; i++)
             {
-                // A joint counts as missing when its tracking state is 0 or its position is
+                // A joint counts as missing when it is not tracked or its position is
                 // exactly the origin. The search stops at the first usable earlier frame, and if
                 // there is none the joint is left unchanged.
-                if (curSke.ListJoint[i].TrackingState == 0 || (curSke.ListJoint[i].JointPoint.X == 0 && curSke.ListJoint[i].JointPoint.Y == 0 && curSke.ListJoint[i].JointPoint.Z == 0))
+                if (curSke.ListJoint[i].TrackingState == (int)JointTrackingState.NotTracked || (curSke.ListJoint[i].JointPoint.X == 0 && curSke.ListJoint[i].JointPoint.Y == 0 && curSke.ListJoint[i].JointPoint.Z == 0))
                 {
 
                     for (int j = last - 1; j >= 0; j--)
                     {
                         MySkeleton ske = moCapManager.listSkeletonState[j];
-                        if (ske.ListJoint[i].TrackingState != 0 && !(ske.ListJoint[i].JointPoint.X == 0 && ske.ListJoint[i].JointPoint.Y == 0 && ske.ListJoint[i].JointPoint.Z == 0))
+                        if (ske.ListJoint[i].TrackingState != (int)JointTrackingState.NotTracked && !(ske.ListJoint[i].JointPoint.X == 0 && ske.ListJoint[i].JointPoint.Y == 0 && ske.ListJoint[i].JointPoint.Z == 0))
                         {
                             curSke.ListJoint[i] = ske.ListJoint[i];
                             break;
